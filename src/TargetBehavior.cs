@@ -1,0 +1,11 @@
+/// <summary>
+/// Members take implicit values 0, 1, 2 in declaration order.
+/// </summary>
+public enum TargetBehavior
+{
+	Static,
+
+	Moving,
+
+	Flying
+}
