@@ -40,6 +40,8 @@ public class FlightScript : MonoBehaviour {
 							 Vector3 Direction = Vector3.forward;
 							 //Rotate the direction by the rotation specified by user input
 							 Direction = GetComponent<Rigidbody>().rotation * Direction;
+							 GetComponent<Rigidbody>().rotation *= Rotation;
+							 GetComponent<Rigidbody>().velocity = Direction * AmbientSpeed;
 	}
 
 }

@@ -155,7 +155,11 @@ public class PlayerController : MonoBehaviour
 		// With no FlightSystem or with Active false, there is no steering and no firing.
 		if (!flight || !Active) return;
 		
-		MobileController();
+		// A phone steers by touch or tilt; a desktop build by the keyboard.
+		if (Application.isMobilePlatform)
+			MobileController();
+		else
+			DesktopController();
 		
 		if (but_onfire)
 		{

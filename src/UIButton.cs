@@ -13,14 +13,18 @@ public class UIButton : MonoBehaviour {
 	}
 
 	public void ModeSwitcher(){
+		((PlayerController)FindObjectOfType(typeof(PlayerController))).But_Switch_Cam();
 	}
 
 	public void NextWeapon(){
+		((PlayerController)FindObjectOfType(typeof(PlayerController))).But_Switch_Wep();
 	}
 
 	public void OnFire(){
+		((PlayerController)FindObjectOfType(typeof(PlayerController))).But_Fire_P();
 	}
 
 	public void FireStop(){
+		((PlayerController)FindObjectOfType(typeof(PlayerController))).But_Fire_R();
 	}
 }
