@@ -41,7 +41,6 @@ namespace UnityEngine
 	public static class Debug
 	{
 		public static void Log (object message) { Console.WriteLine(message); }
-		public static void LogError (object message) { Console.WriteLine("Error: " + message); }
 	}
 
 	/// Kept in a text file of "key=value" lines: $PLAYERPREFS_PATH, or playerprefs.txt in the working directory.
