@@ -33,7 +33,8 @@ public static class Program
 
 /// <summary>
 /// The host's commands (issue 5). Each line is echoed as "> line"; every command but show and
-/// objects ends by running one frame (wait runs its frames instead).
+/// objects ends by running one frame (wait runs its frames instead), and a frame that loads a scene
+/// is followed by the new scene's first frame.
 /// </summary>
 public static class Commands
 {
@@ -54,7 +55,7 @@ public static class Commands
 			Application.isMobilePlatform = !desktop;
 			Scenes.RegisterAll();
 			Engine.LoadScene(scene);
-			Engine.Frame();
+			Step();
 		}
 		finally
 		{
@@ -113,9 +114,11 @@ public static class Commands
 			{
 			case "wait":
 				int frames = Math.Max(1, (int)Math.Round(Num(a, 0) / 0.02f));
-				for (int i = 0; i < frames && !Application.HasQuit; i++)
+				for (int i = 1; i < frames && !Application.HasQuit; i++)
 					Engine.Frame();
-				return;
+				if (Application.HasQuit)
+					return;
+				break;
 			case "show":
 				Show(output);
 				return;
@@ -157,7 +160,7 @@ public static class Commands
 				output.WriteLine("? unknown command: " + cmd);
 				return;
 			}
-			Engine.Frame();
+			Step();
 		}
 		catch (FormatException e)
 		{
@@ -169,6 +172,16 @@ public static class Commands
 				e = e.InnerException;
 			output.WriteLine("! " + e);
 		}
+	}
+
+	/// <summary>
+	/// Runs a frame; when it loads a scene, runs the new scene's first frame too, as the phone draws
+	/// a new screen before a finger can reach it.
+	/// </summary>
+	static void Step ()
+	{
+		if (Engine.Frame())
+			Engine.Frame();
 	}
 
 	static float Num (string[] a, int i)

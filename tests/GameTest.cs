@@ -53,7 +53,7 @@ public abstract class GameTest : IDisposable
 	{
 		Save("game_lv", lv);
 		Start("mymenu", desktop);
-		Do("press MenuStart.But_GoAttack", "wait 0.02");
+		Do("press MenuStart.But_GoAttack");
 		if (MenuStart.isctype1 != 1)
 			Do("wait 1.5");	// tilt control calibrates first
 		Assert.Equal("Modern", Application.loadedLevelName);

@@ -111,7 +111,7 @@ public class MenuTests : GameTest
 		Save("pass_lv", 3);
 		Start();
 		string shown = Do("press MenuStart.But_SelectMissionR", "press MenuStart.But_GoAttack", "show");
-		Assert.Contains("Box: Loading game", shown);
+		Assert.Contains("Label: HP", shown);	// the mission's HUD, drawn before the next command
 		Assert.Equal("Modern", Application.loadedLevelName);
 		Assert.Equal(2, PlayerPrefs.GetInt("game_lv"));
 		Assert.Equal(2, MenuStart.game_lv);
@@ -152,7 +152,7 @@ public class MenuTests : GameTest
 	public void Settings_FlipSaveAndReturnToMenu ()
 	{
 		Start();
-		Do("press TouchEvent.But_GoSetup_P", "wait 0.02");
+		Do("press TouchEvent.But_GoSetup_P");
 		Assert.Equal("Flight Controller", Text("TileText"));
 		Do("press TouchEvent.But_CtypeToggle_P", "press TouchEvent.But_XRToggle_P", "press TouchEvent.But_YRToggle_P");
 		Assert.Equal("ctype2", SpriteOf("CType_Img"));
@@ -166,7 +166,7 @@ public class MenuTests : GameTest
 
 		Do("slider vSlider 3");
 		Assert.Equal(0.1f, AudioListener.volume, 3);
-		Assert.Contains("Label: Loading....", Do("slider Slider 7", "press TouchEvent.But_GoMenu_P", "show"));
+		Do("slider Slider 7", "press TouchEvent.But_GoMenu_P");
 		Assert.Equal("mymenu", Application.loadedLevelName);
 		Assert.Equal(2, PlayerPrefs.GetInt("isctype1"));
 		Assert.Equal(1, PlayerPrefs.GetInt("isXReverse"));
@@ -180,7 +180,7 @@ public class MenuTests : GameTest
 	{
 		Save("game_score", 7000);
 		Start();
-		Do("press TouchEvent.But_GoUpgrade_P", "wait 0.02");
+		Do("press TouchEvent.But_GoUpgrade_P");
 		Assert.Equal("Upgrade", Text("TileText"));
 		Assert.Equal("7000", Text("GoldenText"));
 

@@ -142,7 +142,7 @@ public class MissionTests : GameTest
 		Assert.Contains("Button: Restart", shown);
 		Assert.Contains("Button: Main menu", shown);
 		Assert.True(Get<Camera>("ExternalCamera").enabled);
-		Do("click Restart", "wait 0.02");
+		Do("click Restart");
 		Assert.Equal("Modern", Application.loadedLevelName);
 		Assert.NotNull(Player);
 		Assert.DoesNotContain("Game Over", Do("show"));

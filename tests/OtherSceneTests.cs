@@ -31,7 +31,7 @@ public class OtherSceneTests : GameTest
 		Start("selectlv");
 		Assert.Contains("[sound] sound_bg", Out.ToString());
 		Assert.Contains("Texture: bg", Do("show"));
-		Assert.Contains("[sound] sound_bg", Do("click btn_gateo", "wait 0.02"));
+		Assert.Contains("[sound] sound_bg", Do("click btn_gateo"));
 		Assert.Equal("selectlv", Application.loadedLevelName);
 		Do("keydown Escape");
 		Assert.True(Application.HasQuit);

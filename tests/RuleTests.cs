@@ -83,7 +83,7 @@ public class RuleTests : GameTest
 		Save("plane5_lv", 20);
 		Save("game_score", 7000);
 		Start();
-		Do("press TouchEvent.But_GoUpgrade_P", "wait 0.02");
+		Do("press TouchEvent.But_GoUpgrade_P");
 		Assert.Equal("LV MAX", Text("PLV"));
 		Assert.Equal(" Lv 29/30", Text("LLV"));
 		Do("press TouchEvent.But_Upgrade_P", "press TouchEvent.But_Upgrade_L", "press TouchEvent.But_Upgrade_L");
@@ -96,7 +96,7 @@ public class RuleTests : GameTest
 
 		Save("fighter_type", 1);
 		Start();
-		Do("press TouchEvent.But_GoUpgrade_P", "wait 0.02", "press TouchEvent.But_Upgrade_P");
+		Do("press TouchEvent.But_GoUpgrade_P", "press TouchEvent.But_Upgrade_P");
 		Assert.Equal(1, MenuStart.plane1_lv);
 	}
 

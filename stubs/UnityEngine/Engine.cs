@@ -48,7 +48,10 @@ namespace UnityEngine
 				AwakeAndEnable(c);
 		}
 
-		public static void Frame ()
+		/// <summary>
+		/// Runs one frame; true when it ended by loading a scene, whose first frame is still to come.
+		/// </summary>
+		public static bool Frame ()
 		{
 			if (Time.timeScale > 0f)
 			{
@@ -84,14 +87,15 @@ namespace UnityEngine
 			}
 			finally { GUI.EndPass(); }
 			RunDestroys();
-			if (pendingScene != null)
+			string s = pendingScene;
+			if (s != null)
 			{
-				string s = pendingScene;
 				pendingScene = null;
 				LoadScene(s);
 			}
 			Input.EndFrame();
 			Compact();
+			return s != null;
 		}
 
 		public static void Run (float seconds)
