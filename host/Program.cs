@@ -64,19 +64,6 @@ public static class Commands
 	}
 
 	/// <summary>
-	/// Runs each line in turn, stopping when the game quits.
-	/// </summary>
-	public static void RunAll (string script, TextWriter output)
-	{
-		foreach (string line in script.Split('\n'))
-		{
-			if (Application.HasQuit)
-				break;
-			Run(line.TrimEnd('\r'), output);
-		}
-	}
-
-	/// <summary>
 	/// Runs one command line. What the game prints meanwhile (sounds, logs, the exceptions the
 	/// engine catches) goes to output too. An unknown command or a bad argument prints a line
 	/// starting with "? "; an exception out of a pressed handler prints "! " and the exception.

@@ -98,17 +98,6 @@ namespace UnityEngine
 			return s != null;
 		}
 
-		public static void Run (float seconds)
-		{
-			int frames = (int)Math.Round(seconds / FrameTime);
-			bool quit = Application.HasQuit;
-			for (int i = 0; i < frames; i++)
-			{
-				Frame();
-				if (!quit && Application.HasQuit) break;
-			}
-		}
-
 		public static GameObject Asset (GameObject go)
 		{
 			MarkAsset(go);

@@ -102,6 +102,5 @@ namespace UnityEngine
 		public static bool GetButtonDown (string buttonName) { return down.Contains(buttonName.ToLowerInvariant()); }
 
 		public static Touch[] touches { get { return touch == null ? new Touch[0] : new Touch[] { touch.Value }; } }
-		public static int touchCount { get { return touch == null ? 0 : 1; } }
 	}
 }
