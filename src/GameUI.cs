@@ -556,12 +556,13 @@ public class GameUI : MonoBehaviour
 		Mode = 2;
 	}
 	/// <summary>
-	/// Shows an "HP+" notice for about 2 seconds; a second pickup before then updates the amount.
+	/// Shows an "HP+" notice for about 2 seconds; a second pickup before then updates the amount and restarts the 2 seconds.
 	/// </summary>
 	public void ShowHP(int hpAdd)
 	{
 		HP_Add = hpAdd;
 		hp_add_flg = true;
+		CancelInvoke("HideHP");
 		InvokeRepeating("HideHP",2,0.0f);
 	}
 	void HideHP()

@@ -760,7 +760,7 @@ public class MenuStart : MonoBehaviour
 			
 			case 35:
 			minstruction.text = "Target: Proton Cannon";
-			img.sprite = xwingimg;
+			img.sprite = protoncannonimg;
 			break;
 			
 			case 36:

@@ -45,10 +45,12 @@ public class TrenchHide : MonoBehaviour {
 								TrenchObj[objcnt].SetActive(true);
 						}
 						objcnt++;
-						Invoke("Check_Distance",1.0f);
+						Invoke("Check_Distance",checktime);
 				} else {
-						Invoke("Check_Distance",1.0f);
+						Invoke("Check_Distance",checktime);
 				}
+		} else {
+				Invoke("Check_Distance",checktime);
 		}
 	}
 }

@@ -112,6 +112,15 @@ public class MissionTests : GameTest
 		// A kill by anyone else counts nothing.
 		Kill(FirstEnemy(), Obj("PreTie1"));
 		Assert.Equal(3, GameManager.game_pass_cnt);
+		// A kill before the notice hides shows it for 2 s again.
+		Get<XwingEnemySpawner>("EnemyG").enemyCount = 2;
+		for (int i = 0; i < 500 && Tagged("Enemy").Length < 2; i++)
+			Do("wait 0.1");
+		Kill(Tagged("Enemy")[0], Player);
+		Do("wait 1.5");
+		Kill(FirstEnemy(), Player);
+		Do("wait 1");
+		Assert.Contains("Label: HP+20", Do("show"));
 	}
 
 	[Fact]

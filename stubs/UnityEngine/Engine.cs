@@ -353,9 +353,9 @@ namespace UnityEngine
 			invokes.Add(new Invocation { target = target, method = method, due = Time.timeD + delay, rate = rate });
 		}
 
-		internal static void CancelInvokes (MonoBehaviour target)
+		internal static void CancelInvokes (MonoBehaviour target, string method = null)
 		{
-			invokes.RemoveAll(i => ReferenceEquals(i.target, target));
+			invokes.RemoveAll(i => ReferenceEquals(i.target, target) && (method == null || i.method == method));
 		}
 
 		static void RunInvokes ()
