@@ -632,7 +632,7 @@ public class GameManager : MonoBehaviour
 			star_attack_delay = 0;
 			is_friend_g = false;
 			// map setting
-			Instantiate( TieDock,  new Vector3(11f, -50f, -5206f), Quaternion.Euler(0f, 0, 0) );
+			Instantiate( TieDock,  new Vector3(11f, -50f, -5206f), Quaternion.identity );
 			Instantiate( asteroid,  new Vector3( 145, 43f, -4541f ), Quaternion.identity);
 			break;
 			
@@ -679,7 +679,7 @@ public class GameManager : MonoBehaviour
 			star_attack_delay = 0;
 			is_friend_g = true;
 			// map setting
-			Instantiate( WingDock,  new Vector3(11f, -50f, -5206f), Quaternion.Euler(0f, 0, 0) );
+			Instantiate( WingDock,  new Vector3(11f, -50f, -5206f), Quaternion.identity );
 			Instantiate( asteroid,  new Vector3( 145, 43f, -4541f ), Quaternion.identity);
 			break;
 			
@@ -693,7 +693,7 @@ public class GameManager : MonoBehaviour
 			star_attack_delay = 0;
 			is_friend_g = true;
 			// map setting
-			Instantiate( ProtonObj,  new Vector3(-200, -400, -6100), Quaternion.Euler(0f, 0, 0) );
+			Instantiate( ProtonObj,  new Vector3(-200, -400, -6100), Quaternion.identity );
 			break;
 			
 			// stage-36
@@ -708,9 +708,9 @@ public class GameManager : MonoBehaviour
 			star_attack_delay = 0;
 			is_friend_g = true;
 			// map setting
-			Instantiate( ShuttleObj,  new Vector3( 400, -100, -6300 ), Quaternion.Euler(0f, 0, 0) );
-			Instantiate( ShuttleObj,  new Vector3( -200, 0, -6300 ), Quaternion.Euler(0f, 0, 0) );
-			Instantiate( ShuttleObj,  new Vector3( 0, -100, -6300 ), Quaternion.Euler(0f, 0, 0) );
+			Instantiate( ShuttleObj,  new Vector3( 400, -100, -6300 ), Quaternion.identity );
+			Instantiate( ShuttleObj,  new Vector3( -200, 0, -6300 ), Quaternion.identity );
+			Instantiate( ShuttleObj,  new Vector3( 0, -100, -6300 ), Quaternion.identity );
 			break;
 			
 			// stage-37

@@ -140,7 +140,7 @@ public class PlayerController : MonoBehaviour
 		// This is the rotation that takes straight down (0,0,-1) to the calibrated pose. Its
 		// inverse maps that pose back to (0,0,-1), which gives zero x and y input.
 		Quaternion rotateQuaternion=Quaternion.FromToRotation(new Vector3 (0f, 0f, -1f), wantedDeadZone);
-		Matrix4x4 matrix=Matrix4x4.TRS(Vector3.zero,rotateQuaternion,new Vector3(1f,1f,1f));
+		Matrix4x4 matrix=Matrix4x4.TRS(Vector3.zero,rotateQuaternion,Vector3.one);
 		calibrationMatrix=matrix.inverse;
 	}
 

@@ -57,7 +57,7 @@ private Vector2 tieDvctor;
 // Use this for initialization
 void Start () {
 	// Only mode 0 shows the settings groups; every other value falls to the upgrade layout.
-	if(MenuStart.setting_mode == 0){		//셋업모드
+	if(MenuStart.setting_mode == MenuStart.MODE_SETTINGS){		//셋업모드
 		SettingG1.SetActive(true);
 		SettingG2.SetActive(true);
 		SettingG3.SetActive(true);
@@ -309,7 +309,7 @@ void Tie_To_Dn(){
 // Update is called once per frame
 void Update () {
 	// In upgrade mode the demo ships are inactive, so the sweep is skipped.
-	if(MenuStart.setting_mode ==1) return;		//업그레이드모드면 아래루틴 리턴
+	if(MenuStart.setting_mode == MenuStart.MODE_UPGRADE) return;		//업그레이드모드면 아래루틴 리턴
 	if(TieLeft != null){
 		if(MenuStart.isXReverse == 1){		//우측
 			if(!move_delayL){
@@ -357,7 +357,7 @@ void Update () {
 //-------------------------------------------
 
 void OnGUI () {
-	if(MenuStart.setting_mode == 1){		//업그레이드면
+	if(MenuStart.setting_mode == MenuStart.MODE_UPGRADE){		//업그레이드면
 		// The score is rewritten on every GUI event so a purchase made in TouchEvent shows at
 		// once.
 		instruction = GoldenText.GetComponent<Text>();	//골든표시

@@ -44,14 +44,14 @@ public void Update(){
 public void But_GoSetup_P () {
 	GetComponent<AudioSource>().PlayOneShot(sound_btn);		//사운드
 	PlayerPrefs.SetInt("game_lv",MenuStart.game_lv);		//SAVE GAME SETTING
-	MenuStart.setting_mode = 0;
+	MenuStart.setting_mode = MenuStart.MODE_SETTINGS;
 	SceneManager.LoadScene ("setup");
 }
 
 public void But_GoUpgrade_P () {
 	GetComponent<AudioSource>().PlayOneShot(sound_btn);
 	PlayerPrefs.SetInt("game_lv",MenuStart.game_lv);		//SAVE GAME SETTING
-	MenuStart.setting_mode = 1;
+	MenuStart.setting_mode = MenuStart.MODE_UPGRADE;
 	SceneManager.LoadScene ("setup");
 }
 

@@ -27,7 +27,7 @@ public abstract class GameTest : IDisposable
 		GameManager.star_attack_delay = 0;
 		GameManager.inTheDeathStar = false;
 		RadarSystem.show_radar = false;
-		MenuStart.setting_mode = 0;
+		MenuStart.setting_mode = MenuStart.MODE_SETTINGS;
 	}
 
 	// Unity logs an exception in a message method and goes on; a job that throws is still broken.

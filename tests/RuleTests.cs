@@ -137,7 +137,7 @@ public class RuleTests : GameTest
 	[Fact]
 	public void EffectVolume_Steps ()
 	{
-		MenuStart.setting_mode = 0;
+		MenuStart.setting_mode = MenuStart.MODE_SETTINGS;
 		Start("setup");
 		float[] volumes = { 0.8f, 0f, 0.02f, 0.1f, 0.2f, 0.3f, 0.5f, 0.7f, 0.8f, 0.9f, 1f };
 		for (int v = 10; v >= 0; v--)
