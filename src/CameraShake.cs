@@ -14,7 +14,6 @@ public class CameraShake : MonoBehaviour {
 		public Transform cam4TransformB;
 
 		private Vector3 originalPosF;
-		private Vector3 originalPosF2;
 		private Vector3 originalPosB;
 
 		public float shake;

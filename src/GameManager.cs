@@ -67,11 +67,6 @@ public class GameManager : MonoBehaviour
 	public int Score = 0;
 	public int Killed = 0;
 
-	/// <summary>
-	/// tempv3 is not read or written anywhere in this class.
-	/// </summary>
-	private Vector3 tempv3;
-	
 	public GameObject UserObj; // 자기자신
 	
 	public GameObject XWingObj;
@@ -294,8 +289,8 @@ public class GameManager : MonoBehaviour
 			inTheDeathStar = false;
 			// The station sphere starts visible and its surface starts hidden. Into_DeathStar and
 			// Out_DeathStar swap the two.
-			DeathSClone = (GameObject)Instantiate( DeathStar,  new Vector3( 0f, -800, -4000 ), Quaternion.Euler(0f, 190f, 0f ) );
-			SurfaceClone = (GameObject)Instantiate( DeathStarSurface,  new Vector3( -2930f, 8f, -6500 ), Quaternion.identity );
+			DeathSClone = Instantiate( DeathStar,  new Vector3( 0f, -800, -4000 ), Quaternion.Euler(0f, 190f, 0f ) );
+			SurfaceClone = Instantiate( DeathStarSurface,  new Vector3( -2930f, 8f, -6500 ), Quaternion.identity );
 			SurfaceClone.SetActive(false);
 			break;
 		// stage-9
@@ -467,8 +462,8 @@ public class GameManager : MonoBehaviour
 			is_friend_g = true;
 			// map setting
 			inTheDeathStar = false;
-			DeathSClone = (GameObject)Instantiate( DeathStar,  new Vector3( 0f, -800, -4000 ), Quaternion.Euler(0f, 190f, 0f ) );
-			SurfaceClone = (GameObject)Instantiate( DeathStarSurface,  new Vector3( -2930f, 8f, -6500 ), Quaternion.identity );
+			DeathSClone = Instantiate( DeathStar,  new Vector3( 0f, -800, -4000 ), Quaternion.Euler(0f, 190f, 0f ) );
+			SurfaceClone = Instantiate( DeathStarSurface,  new Vector3( -2930f, 8f, -6500 ), Quaternion.identity );
 			SurfaceClone.SetActive(false);
 			break;
 
@@ -527,8 +522,8 @@ public class GameManager : MonoBehaviour
 			// which sits at -10000.
 			UserObj.transform.position = new Vector3( UserObj.transform.position.x, UserObj.transform.position.y, -9990f );
 			inTheDeathStar = false;
-			DeathSClone = (GameObject)Instantiate( DeathStar,  new Vector3( 0f, -800, -4000 ), Quaternion.Euler(0f, 190f, 0f ) );
-			SurfaceClone = (GameObject)Instantiate( DeathStarSurface,  new Vector3( -2930f, 8f, -6500 ), Quaternion.identity );
+			DeathSClone = Instantiate( DeathStar,  new Vector3( 0f, -800, -4000 ), Quaternion.Euler(0f, 190f, 0f ) );
+			SurfaceClone = Instantiate( DeathStarSurface,  new Vector3( -2930f, 8f, -6500 ), Quaternion.identity );
 			SurfaceClone.SetActive(false);
 			break;
 			
@@ -585,9 +580,9 @@ public class GameManager : MonoBehaviour
 			is_friend_g = true;
 			// map setting
 			inTheDeathStar = true;
-			DeathSClone = (GameObject)Instantiate( DeathStar,  new Vector3( 0f, -800, -4000 ), Quaternion.Euler(0f, 190f, 0f ) );
+			DeathSClone = Instantiate( DeathStar,  new Vector3( 0f, -800, -4000 ), Quaternion.Euler(0f, 190f, 0f ) );
 			DeathSClone.SetActive(false);
-			SurfaceClone = (GameObject)Instantiate( DeathStarSurface,  new Vector3( -2930f, 8f, -6500 ), Quaternion.identity );
+			SurfaceClone = Instantiate( DeathStarSurface,  new Vector3( -2930f, 8f, -6500 ), Quaternion.identity );
 			break;
 			
 			// stage-29

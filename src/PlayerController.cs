@@ -145,8 +145,7 @@ public class PlayerController : MonoBehaviour
 	}
 
 	private Vector3 getAccelerometer(Vector3 accelerator){
-		Vector3 accel=calibrationMatrix.MultiplyVector(accelerator);
-		return accel;
+		return calibrationMatrix.MultiplyVector(accelerator);
 	}
 
 	// Update is called once per frame

@@ -23,7 +23,7 @@ public class PlayerManager : MonoBehaviour
 	void Start () 
 	{
 		// Cockpit cameras are registered with the FlightView. Null entries are skipped.
-		FlightView	View	= (FlightView)FlightView.FindObjectOfType<FlightView>();
+		FlightView	View	= FlightView.FindObjectOfType<FlightView>();
 		if(Indicate.CockpitCamera.Length > 0)
 		{
 			for (int i =0;i<Indicate.CockpitCamera.Length;i++)
