@@ -278,20 +278,20 @@ public class MenuStart : MonoBehaviour
 			Image img = SelectMainImg.GetComponent<Image>();
 	        img.sprite = tie1img;
 	    }else if(fighter_type == 2){
-			Image img1 = SelectMainImg.GetComponent<Image>();
-	        img1.sprite = tie2img;
+			Image img = SelectMainImg.GetComponent<Image>();
+	        img.sprite = tie2img;
 	    }else if(fighter_type == 3){
-			Image img2 = SelectMainImg.GetComponent<Image>();
-	        img2.sprite = tie3img;
+			Image img = SelectMainImg.GetComponent<Image>();
+	        img.sprite = tie3img;
 	    }else if(fighter_type == 4){
-			Image img3 = SelectMainImg.GetComponent<Image>();
-	        img3.sprite = tie4img;
+			Image img = SelectMainImg.GetComponent<Image>();
+	        img.sprite = tie4img;
 	    }else if(fighter_type == 5){
-			Image img4 = SelectMainImg.GetComponent<Image>();
-	        img4.sprite = tie5img;
+			Image img = SelectMainImg.GetComponent<Image>();
+	        img.sprite = tie5img;
 	    }else{
-			Image img5 = SelectMainImg.GetComponent<Image>();
-	        img5.sprite = tie0img;
+			Image img = SelectMainImg.GetComponent<Image>();
+	        img.sprite = tie0img;
 		}
 		
 		select_show_flg = false;
@@ -792,7 +792,7 @@ public class MenuStart : MonoBehaviour
 		// isctype1 of 1 loads straight away. Any other value shows the calibrate screen first and
 		// loads 1.5 s later through Loading_Game.
 		if(isctype1==1){//gyro
-			st.Test("Loading game","Loading....");
+			st.LoadMission("Loading game","Loading....");
 	        attack_start=true;
 		}else{//tilt
 			Show_Calibrate();
@@ -896,7 +896,7 @@ public class MenuStart : MonoBehaviour
 	void Loading_Game(){//after tilt annotation finish, start the game
 	CalibrateObj.SetActive(false);
 	StartGame st = (StartGame)GetComponent("StartGame");
-	st.Test("Loading game","Tilt Calibrate");
+	st.LoadMission("Loading game","Tilt Calibrate");
 
 	    attack_start=true;
 	}

@@ -12,7 +12,7 @@ public class StartGame : MonoBehaviour {
 	/// <summary>
 	/// Starts the mission.
 	/// </summary>
-	public void Test (string title, string message) {
+	public void LoadMission (string title, string message) {
 		Load("Modern", title, message);
 	}
 

@@ -14,14 +14,14 @@ public class XwingEnemySpawner : MonoBehaviour
     public string Type = "Enemy";
     public GameObject[] EnemyNormal;
 
-   private float timetemp;
+   private float lastSpawnTime;
    private int indexSpawn=0;
 
     // Start is called before the first frame update
     void Start()
     {
         Enemy_Select();
-        timetemp = Time.time;
+        lastSpawnTime = Time.time;
 
         Debug.Log("Delay=" + GameManager.star_attack_delay);
 
@@ -57,26 +57,26 @@ public class XwingEnemySpawner : MonoBehaviour
         if (GameManager.fail_type == GameManager.FAIL_TOWER && !GameManager.inTheDeathStar)
             return;
 
-        GameObject[] outv = GameObject.FindGameObjectsWithTag(Tag);
+        GameObject[] enemies = GameObject.FindGameObjectsWithTag(Tag);
 
         // Counts every object in the scene with Tag, not only the ones this spawner made.
-        if (outv.Length < enemyCount && Time.time > timetemp + timeSpawn)
+        if (enemies.Length < enemyCount && Time.time > lastSpawnTime + timeSpawn)
         {
-            timetemp = Time.time;
-            GameObject cc;
+            lastSpawnTime = Time.time;
+            GameObject enemy;
 
             if (GameManager.inTheDeathStar)
             {
                 // The int Random.Range excludes its max, so this spawns 100 to 149 units above the
                 // spawner.
-                cc = Instantiate(EnemyNormal[indexSpawn], transform.position + new Vector3(Random.Range(-5, 5), Random.Range(100, 150), Random.Range(-radius, radius)), Quaternion.identity);
+                enemy = Instantiate(EnemyNormal[indexSpawn], transform.position + new Vector3(Random.Range(-5, 5), Random.Range(100, 150), Random.Range(-radius, radius)), Quaternion.identity);
             }
             else
             {
-                cc = Instantiate(EnemyNormal[indexSpawn], transform.position + new Vector3(Random.Range(-radius, radius), Random.Range(-radius, radius), Random.Range(-radius, radius)), Quaternion.identity);
+                enemy = Instantiate(EnemyNormal[indexSpawn], transform.position + new Vector3(Random.Range(-radius, radius), Random.Range(-radius, radius), Random.Range(-radius, radius)), Quaternion.identity);
             }
 
-            cc.tag = Tag;
+            enemy.tag = Tag;
 
             // Picks the next type after each spawn, so consecutive enemies can differ.
             Enemy_Select();
