@@ -32,7 +32,7 @@ public static class Program
 }
 
 /// <summary>
-/// The host's commands (issue 5). Each line is echoed as "> line"; every command but show and
+/// The host's commands. Each line is echoed as "> line"; every command but show and
 /// objects ends by running one frame (wait runs its frames instead), and a frame that loads a scene
 /// is followed by the new scene's first frame.
 /// </summary>

@@ -185,7 +185,7 @@ public class GameManager : MonoBehaviour
 			target_type = TARGET_WING;
 			enemy_type = 0;
 			fail_type = FAIL_NULL;
-			// Every case sets the same six mission fields (game_pass_cnt, weapon_lock,
+			// Every case sets the same seven mission fields (game_pass_cnt, weapon_lock,
 			// target_type, enemy_type, fail_type, star_attack_delay, is_friend_g). A new stage
 			// that leaves one out inherits the previous stage's static value.
 			star_attack_delay = 1;
